@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using DG.Tweening;
-using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
-using TMPro;
 
 public class Cloud : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Dratania;
-using Dratania.GameSystem;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,7 +21,7 @@ public class LevelDisplayController : MonoBehaviour {
 
     XPLevelManager _xp;
     XPLevelManager GetXPManager() {
-        return _xp ?? (_xp = ProgressionController.GetXpLevelManager());
+        return _xp ?? (_xp = GameSystem.ProgressionController.GetXpLevelManager());
     }
 
     void Start() {

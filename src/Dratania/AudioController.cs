@@ -223,7 +223,7 @@ namespace Dratania {
 				Source = gameObject.AddComponent<AudioSource>()
 			};
 			// Music channels loop. Other channels play once.
-			if(channel.ChannelType == AudioChannelType.MUSIC)
+			if(channel.ChannelType == AudioChannelType.Music)
 			{
 				channel.Source.loop = true;
 			}

@@ -31,7 +31,7 @@ namespace Dratania
         /// </summary>
         void OnWillLoadScene(SceneNames scene, float delay)
         {
-            if (scene != SceneNames.GAME)
+            if (scene != SceneNames.Park)
             {
                 SaveAll();
             } 

@@ -20,8 +20,8 @@ namespace Dratania
                 yield break;
             }
 
-            // Only logs a NONE view; it is still pushed afterwards.
-            if (ViewName == ViewName.NONE)
+            // Only logs a NotSet view; it is still pushed afterwards.
+            if (ViewName == ViewName.NotSet)
             {
                 Debug.Log($"[OpenViewAction] Action <color=#ff0000>can't be executed</color> ViewName is: {ViewName}");
             }

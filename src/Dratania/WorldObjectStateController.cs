@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using GameSystem;
 
 namespace Dratania
 {
@@ -65,7 +64,7 @@ namespace Dratania
             // Make a fancy animation when the building is done and it get's destroyed
             else if (previousState == WorldObjectState.Broken && newState == WorldObjectState.Default)
             {
-                TaskEventObjectController.CreateTaskEventObject(TaskEventObject.FancyAutoDestroyed, _isoObject);
+                GameSystem.TaskEventObjectController.CreateTaskEventObjectOnType(TaskEventObject.FancyAutoDestroyed, _isoObject);
                 PunschScale2(0.3f);
                 // The sprite swap waits 0.4 s, just after the 0.3 s delayed punch has started, so
                 // the change shows during the bounce.

@@ -1,0 +1,7 @@
+namespace Dratania
+{
+    public abstract class AbstractTaskActionCondition
+    {
+        public abstract bool Satisfied();
+    }
+}

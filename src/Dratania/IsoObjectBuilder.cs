@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Dratania
+{
+    /// <summary>
+    /// Marks an object under construction.
+    /// </summary>
+    public class IsoObjectBuilder : MonoBehaviour
+    {
+    }
+}

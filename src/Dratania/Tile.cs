@@ -1,0 +1,8 @@
+namespace Dratania
+{
+    public class Tile
+    {
+        public Point coordinate;
+        public GroundType groundType;
+    }
+}

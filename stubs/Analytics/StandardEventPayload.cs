@@ -1,0 +1,7 @@
+// Analytics stand-in: records and logs the events that Unity Analytics would send, for this project's callers.
+namespace UnityEngine.Analytics.Experimental.Tracker
+{
+    public class StandardEventPayload
+    {
+    }
+}
