@@ -64,7 +64,6 @@ namespace UnityEngine
         public float panStereo { get; set; }
         public bool mute { get; set; }
         public bool isPlaying { get; private set; }
-        public float time => Math.Max(_position, 0f);
 
         public void Play() => Play(0);
 

@@ -27,7 +27,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o._destroyed;
         public override bool Equals(object o) => o is Object other ? this == other : o == null && _destroyed;
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().Name + ")";
@@ -206,7 +205,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles
         {
             get { return _localRotation.eulerAngles; }
-            set { _localRotation = Quaternion.Euler(value); }
+            set { _localRotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         /// <summary>Setting the parent keeps the world position, as the engine does.</summary>

@@ -38,9 +38,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -56,7 +54,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; }
         public static bool touchSupported { get; internal set; }
         public static int touchCount => Touches.Length;
-        public static Touch[] touches => Touches.ToArray();
         public static Touch GetTouch(int index) => Touches[index];
         public static bool GetMouseButton(int button) => Current[button];
         public static bool GetMouseButtonDown(int button) => Current[button] && !Previous[button];
