@@ -34,8 +34,7 @@ public abstract class TestWorld : IDisposable
 
     public void Dispose()
     {
-        EngineHost.Reset(Folder);
-        GameEvents.Dispose();
+        Restart();
         Directory.Delete(Folder, true);
     }
 }

@@ -120,7 +120,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name) { _activeSelf = source._activeSelf };
             Objects.Remove(go);
-            go._isAsset = false;
             map[source] = go;
             map[source.transform] = go.transform;
             go.transform.localPosition = source.transform.localPosition;

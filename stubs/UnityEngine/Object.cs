@@ -35,30 +35,15 @@ namespace UnityEngine
         {
             if (obj is GameObject go) Engine.DestroyGameObject(go);
             else if (obj is Component c) Engine.DestroyComponent(c);
-            else if (obj is ScriptableObject so && !so._destroyed)
-            {
-                Engine.Send(so, "OnDisable");
-                Engine.Send(so, "OnDestroy");
-                so._destroyed = true;
-            }
         }
 
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         /// <summary>
-        /// Clones the object's whole GameObject (or a ScriptableObject); the clone wakes at once.
+        /// Clones the object's whole GameObject; the clone wakes at once.
         /// </summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            if (original is ScriptableObject)
-            {
-                var copy = (ScriptableObject)Activator.CreateInstance(original.GetType(), true);
-                Engine.CopyFields(original, copy, new Dictionary<Object, Object>());
-                copy.name = original.name + "(Clone)";
-                Engine.Send(copy, "Awake");
-                Engine.Send(copy, "OnEnable");
-                return (T)(Object)copy;
-            }
             var source = original is Component oc ? oc.gameObject : (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>();
             var clone = Engine.CloneTree(source, map);
