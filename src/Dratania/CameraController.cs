@@ -328,6 +328,7 @@ namespace Dratania
             {
                 minX = ((_cathetus - _cameraRig.position.y) * 2);
             }
+            minX = Mathf.Max(minX, 0f);
 
             if (_cameraRig.position.x < -minX)
             {
