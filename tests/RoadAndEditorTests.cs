@@ -1,0 +1,72 @@
+using Dratania;
+using UnityEngine;
+using Xunit;
+
+public class RoadAndEditorTests : TestWorld
+{
+    static void Mouse(int x, int z, bool down = true)
+    {
+        var camera = Camera.main;
+        var p = IsoUtils.Map3DTo2D(new Vector3(x + 0.5f, 0, z + 0.5f)) - camera.transform.position;
+        float size = camera.orthographicSize;
+        EngineHost.SetMouse(new Vector3((p.x / size / camera.aspect + 1) * Screen.width / 2, (p.y / size + 1) * Screen.height / 2), down);
+        EngineHost.Step();
+    }
+
+    static T InPark<T>() where T : Component
+    {
+        EngineHost.Run(1.1f);
+        CameraController.Instance.StopAllTransitions();
+        var go = EngineHost.Create(typeof(T).Name);
+        var added = go.AddComponent<T>();
+        go.SetActive(true);
+        return added;
+    }
+
+    [Fact]
+    public void InRoadModeAPressOnAWalkableTileMakesARoad()
+    {
+        Scenes.BuildLoader();
+        var roads = InPark<RoadInput>();
+        Application.logMessageReceived += (text, trace, type) => Assert.NotEqual(LogType.Error, type);
+        int ended = 0;
+        roads.EnableRoadMode(() => ended++);
+        foreach (var (x, z) in new[] { (2, 3), (2, 3), (9, 0), (10, 3), (-1, 0) })
+        {
+            Mouse(x, z);
+            Mouse(x, z, false);
+        }
+        Assert.Equal(2, World.Instance.RoadTilesAmount);
+        Assert.Equal(GroundType.VisitorWalkable, World.Instance.GetTileAt(new Point(2, 0, 3)).groundType);
+        roads.DisableRoadMode();
+        Mouse(5, 5);
+        Assert.Equal((2, 1), (World.Instance.RoadTilesAmount, ended));
+    }
+
+    [Fact]
+    public void APressOnAnEditableBuildingLetsItBeDragged()
+    {
+        Scenes.BuildLoader();
+        Scenes.Building.AddComponent<EditableIsoObject>();
+        var editor = InPark<HabitatEditorController>();
+        var building = World.Instance.GetFirstIsoObjectWithName("Fountain");
+        var editable = building.GetComponent<EditableIsoObject>();
+        var events = "";
+        editor.OnEditModeEnabled += e => events += e == editable ? "E" : "?";
+        editor.OnEditModeInputUp += () => events += "U";
+        editor.OnEditModeDisabled += () => events += "D";
+        Mouse(1, 1);
+        Mouse(1, 1, false);
+        Assert.Equal("", events);
+
+        Mouse(4, 4);
+        Assert.Equal(("E", EditableObjectState.EditModeIddle), (events, editable.State));
+        Mouse(5, 4);
+        Assert.Equal(new Point(5, 0, 4), building.GridCoordinate);
+        Mouse(6, 2);
+        Mouse(6, 2, false);
+        Assert.Equal((new Point(6, 0, 2), "EU"), (building.GridCoordinate, events));
+        editor.DisableEditMode();
+        Assert.Equal(("EUD", EditableObjectState.Default), (events, editable.State));
+    }
+}
