@@ -26,6 +26,11 @@ namespace Dratania
         /// </summary>
         public override IEnumerator ExecuteAction(bool restoreEndState = false)
         {
+            if (restoreEndState)
+            {
+                yield break;
+            }
+
             if(!ValidateConditions())
             {
                 Debug.Log("[TaskAvailableAction] Conditions were not satisfied");
