@@ -39,7 +39,7 @@ namespace Dratania
             
             if ( _isoObject != null)
             {                
-                addedObject = GameSystem.TaskEventObjectController.CreateTaskEventObjectOnType(Source, this._isoObject);
+                addedObject = GameSystem.TaskEventObjectController.CreateTaskEventObjectOnType(Source, World.Instance.GetFirstObjectOfType(this._isoObject));
                 yield return null;
             }
             else
