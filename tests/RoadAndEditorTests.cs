@@ -1,18 +1,10 @@
 using Dratania;
 using UnityEngine;
 using Xunit;
+using static TaskPark;
 
 public class RoadAndEditorTests : TestWorld
 {
-    static void Mouse(int x, int z, bool down = true)
-    {
-        var camera = Camera.main;
-        var p = IsoUtils.Map3DTo2D(new Vector3(x + 0.5f, 0, z + 0.5f)) - camera.transform.position;
-        float size = camera.orthographicSize;
-        EngineHost.SetMouse(new Vector3((p.x / size / camera.aspect + 1) * Screen.width / 2, (p.y / size + 1) * Screen.height / 2), down);
-        EngineHost.Step();
-    }
-
     static T InPark<T>() where T : Component
     {
         EngineHost.Run(1.1f);
@@ -33,13 +25,13 @@ public class RoadAndEditorTests : TestWorld
         roads.EnableRoadMode(() => ended++);
         foreach (var (x, z) in new[] { (2, 3), (2, 3), (9, 0), (10, 3), (-1, 0) })
         {
-            Mouse(x, z);
-            Mouse(x, z, false);
+            Pointer(x, z, true);
+            Pointer(x, z, false);
         }
         Assert.Equal(2, World.Instance.RoadTilesAmount);
         Assert.Equal(GroundType.VisitorWalkable, World.Instance.GetTileAt(new Point(2, 0, 3)).groundType);
         roads.DisableRoadMode();
-        Mouse(5, 5);
+        Pointer(5, 5, true);
         Assert.Equal((2, 1), (World.Instance.RoadTilesAmount, ended));
     }
 
@@ -55,16 +47,16 @@ public class RoadAndEditorTests : TestWorld
         editor.OnEditModeEnabled += e => events += e == editable ? "E" : "?";
         editor.OnEditModeInputUp += () => events += "U";
         editor.OnEditModeDisabled += () => events += "D";
-        Mouse(1, 1);
-        Mouse(1, 1, false);
+        Pointer(1, 1, true);
+        Pointer(1, 1, false);
         Assert.Equal("", events);
 
-        Mouse(4, 4);
+        Pointer(4, 4, true);
         Assert.Equal(("E", EditableObjectState.EditModeIddle), (events, editable.State));
-        Mouse(5, 4);
+        Pointer(5, 4, true);
         Assert.Equal(new Point(5, 0, 4), building.GridCoordinate);
-        Mouse(6, 2);
-        Mouse(6, 2, false);
+        Pointer(6, 2, true);
+        Pointer(6, 2, false);
         Assert.Equal((new Point(6, 0, 2), "EU"), (building.GridCoordinate, events));
         editor.DisableEditMode();
         Assert.Equal(("EUD", EditableObjectState.Default), (events, editable.State));
