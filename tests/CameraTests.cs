@@ -59,10 +59,10 @@ public class CameraTests : TestWorld
 
         var target = EngineHost.Create("Target").transform;
         target.localPosition = new Vector3(6, 0, 6);
-        Cam.Follow(target, 0.5);
+        Cam.Follow(target, 1);
         EngineHost.Run(2f);
         Assert.Equal((0d, 4.24, 26.5), View);
-        Thread.Sleep(550);
+        Thread.Sleep(1050);
         target.localPosition = Vector3.zero;
         EngineHost.Run(0.5f);
         Assert.Equal((0d, 4.24, 26.5), View);
