@@ -22,7 +22,7 @@ public class TaskPark
     public Cloud Cloud;
 
     public static T Part<T>(GameObject parent) where T : Component => Create(typeof(T).Name, parent.transform).AddComponent<T>();
-    static IsoObject Thing(string name) => Prefab(name).AddComponent<IsoObject>().Set("_isoObjectModel", new IsoObjectModel { PrefabName = name });
+    public static IsoObject Thing(string name) => Prefab(name).AddComponent<IsoObject>().Set("_isoObjectModel", new IsoObjectModel { PrefabName = name });
     public static Data D(A type, IsoObject o = null, float f = 0) => new Data { ActionType = type, IsoObject = o, FloatValue = f };
     public static Data D(A type, System.Action<Data> set, IsoObject o = null) { var d = D(type, o); set(d); return d; }
 

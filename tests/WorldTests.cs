@@ -1,16 +1,10 @@
 using Dratania;
 using UnityEngine;
 using Xunit;
+using static TaskPark;
 
 public class WorldTests : TestWorld
 {
-    static GameObject Prefab(string name)
-    {
-        var prefab = EngineHost.Prefab(name);
-        prefab.AddComponent<IsoObject>().Set("_isoObjectModel", new IsoObjectModel { PrefabName = name });
-        return prefab;
-    }
-
     [Fact]
     public void TheWorldStartsAndFindsPlacesReplacesAndAddsObjects()
     {
@@ -28,19 +22,19 @@ public class WorldTests : TestWorld
         var fountain = world.GetFirstObjectOfType(Scenes.Building.GetComponent<IsoObject>());
         Assert.Same(fountain, world.GetFirstIsoObjectWithName("Fountain"));
 
-        var bench = Prefab("Bench");
+        var bench = Thing("Bench").gameObject;
         world.StartCoroutine(world.PlaceObjectFromTaskReward(bench));
         world.StartCoroutine(world.PlaceObjectFromTaskReward(bench));
         Assert.Equal("Bench(Clone)", world.GetObjectAt(new Point(0, 0, 1)).name);
 
-        world.ReplaceObject(fountain, Prefab("Statue"));
+        world.ReplaceObject(fountain, Thing("Statue").gameObject);
         Assert.True(fountain == null);
         Assert.Null(world.GetFirstIsoObjectWithName("Fountain"));
         Assert.Equal(new Vector3(0, 2.828427f, 0), world.GetFirstIsoObjectWithName("Statue").transform.position);
 
-        world.Add3D(new Vector3(1, 2, 3), Prefab("Visitor"), false);
+        world.Add3D(new Vector3(1, 2, 3), Thing("Visitor").gameObject, false);
         Assert.Null(world.GetFirstIsoObjectWithName("Visitor"));
-        world.Add3D(new Vector3(5, 0, 5), Prefab("Visitor"), true);
+        world.Add3D(new Vector3(5, 0, 5), Thing("Visitor").gameObject, true);
         Assert.Equal(new Vector3(5, 0, 5), world.GetFirstIsoObjectWithName("Visitor").transform.position);
     }
 }
