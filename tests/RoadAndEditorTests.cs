@@ -36,7 +36,7 @@ public class RoadAndEditorTests : TestWorld
     }
 
     [Fact]
-    public void APressOnAnEditableBuildingLetsItBeDragged()
+    public void ATapSelectsAnEditableBuildingAndALaterPressDragsIt()
     {
         Scenes.BuildLoader();
         Scenes.Building.AddComponent<EditableIsoObject>();
@@ -52,7 +52,9 @@ public class RoadAndEditorTests : TestWorld
         Assert.Equal("", events);
 
         Pointer(4, 4, true);
-        Assert.Equal(("E", EditableObjectState.EditModeIddle), (events, editable.State));
+        Pointer(4, 4, false);
+        Assert.Equal(("E", EditableObjectState.EditModeIddle, new Point(4, 0, 4)), (events, editable.State, building.GridCoordinate));
+        Pointer(4, 4, true);
         Pointer(5, 4, true);
         Assert.Equal(new Point(5, 0, 4), building.GridCoordinate);
         Pointer(6, 2, true);

@@ -159,8 +159,10 @@ public class TaskActionTests : TestWorld
         string Tutorial() => p.Tip.gameObject.activeSelf + p.Tip.text + p.Confirm.activeSelf + Object.FindObjectOfType<WorldTutorialHandController>()?.transform.position + done;
         Assert.Equal("TrueTAP THE BUILDINGFalse" + Iso(0, 1) + 8, Tutorial());
         Pointer(0, 1, true);
+        Pointer(0, 1, false);
         Run(1.3f);
         Assert.Equal("TrueNOW MOVE ITFalse" + Iso(5, 5) + 8, Tutorial());
+        Pointer(0, 1, true);
         Pointer(5, 5, true);
         Pointer(5, 5, false);
         Assert.Equal("FalseNOW MOVE ITTrue8", Tutorial());

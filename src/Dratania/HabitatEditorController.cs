@@ -4,8 +4,9 @@ using UnityEngine;
 namespace Dratania
 {
     /// <summary>
-    /// A press on an editable object enables edit mode for it; while pressed it follows the tile
-    /// under the pointer. DisableEditMode (the confirm button) leaves edit mode.
+    /// A press on an editable object enables edit mode for it (a tap selects); a press on the object
+    /// being edited drags it: while held it follows the tile under the pointer, and the release
+    /// invokes OnEditModeInputUp. DisableEditMode (the confirm button) leaves edit mode.
     /// </summary>
     public class HabitatEditorController : Singleton<HabitatEditorController>
     {
@@ -33,6 +34,7 @@ namespace Dratania
                     _editing = editable;
                     editable.State = EditableObjectState.EditModeIddle;
                     OnEditModeEnabled?.Invoke(editable);
+                    return;
                 }
 
                 // The camera would pan with the drag and keep the same tile under the pointer.
