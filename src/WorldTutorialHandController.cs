@@ -4,8 +4,8 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// Loops a tutorial hand either along a path or as a tap in place; currentAnimation decides which
-/// loop survives.
+/// Loops a tutorial hand either along a path or as a tap in place; each call ends the loop that
+/// runs before it.
 /// </summary>
 public class WorldTutorialHandController : MonoBehaviour
 {
@@ -36,6 +36,10 @@ public class WorldTutorialHandController : MonoBehaviour
     /// </summary>
     public void SetStartPositionAndMoveTo(Vector3 startPosition, Vector3 endPosition, float moveDuration, float startWaitDuration, float endWaitDuration)
     {
+        // The running loop ends here; a cut-short tween jumps to its end first, so a punch leaves
+        // the hand at its own size.
+        DOTween.Kill(transform, true);
+        StopAllCoroutines();
         this.currentAnimation = CurrentAnimation.MoveHand;
         this.transform.position = startPosition;
         this.transform.DOMove(endPosition, moveDuration).SetDelay(startWaitDuration).OnComplete(() =>
@@ -60,6 +64,8 @@ public class WorldTutorialHandController : MonoBehaviour
     /// </summary>
     public void SetPositionAndTap(Vector3 position)
     {
+        DOTween.Kill(transform, true);
+        StopAllCoroutines();
         this.currentAnimation = CurrentAnimation.Tap;
         this.transform.position = position;
         transform.localScale = Vector3.one;

@@ -32,5 +32,6 @@ public class AnalyticsFieldTests : TestWorld
         Assert.False(Value(Kind.Static, "", null, "System.String").IsValid());
         Assert.True(Value(Kind.Static, "", null, "System.Int32").IsValid());
         Assert.False(Value(Kind.Disabled, "x").IsValid());
+        Assert.Null(new AnalyticsEventParam().name);
     }
 }

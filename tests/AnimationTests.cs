@@ -51,6 +51,9 @@ public class AnimationTests : TestWorld
         Assert.Equal(start, hand.transform.position);
         EngineHost.Run(1.5f);
         Assert.Equal(end, hand.transform.position);
+        hand.SetStartPositionAndMoveTo(tap, start, 1f, 0.5f, 0.5f);
+        EngineHost.Run(0.4f);
+        Assert.Equal(tap, hand.transform.position);
 
         hand.SetPositionAndTap(tap);
         EngineHost.Run(1f / 30);

@@ -89,7 +89,9 @@ public class AudioTests : TestWorld
         var background = EngineHost.Create("Background");
         var source = background.AddComponent<AudioSource>();
         source.clip = AudioClip.Create("Birds", 44100, 1, 44100, false);
-        background.AddComponent<BackgroundMusic>();
+        var gone = EngineHost.Create("Gone").AddComponent<AudioSource>();
+        Object.Destroy(gone);
+        background.AddComponent<BackgroundMusic>().Set("_backgroundMusic", gone);
         background.SetActive(true);
         EngineHost.Run(2f);
         Assert.True(source.isPlaying && source.loop);

@@ -129,6 +129,10 @@ public class CameraTests : TestWorld
         Assert.Equal(0.25, R(overlay.color.a));
         EngineHost.Run(10f);
         Assert.Equal((false, 2, 3, true), (overlay.gameObject.activeSelf, events, Object.FindObjectsOfType<IsoObject>().Length, Cam.GetCamera.enabled));
+        Cam.PauseRendering();
+        Cam.ResumeRendering();
+        EngineHost.Run(0.1f);
+        Assert.True(Cam.GetCamera.enabled);
         CameraController.OnPauseRendering -= count;
         CameraController.OnResumeRendering -= count;
     }

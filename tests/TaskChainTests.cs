@@ -53,7 +53,7 @@ public class TaskChainTests : TestWorld
         p.StartWith(Chain(new[] { D(A.PlaceBuilding), D(A.LaunchExpedition), D(A.PlaceRoads), D(A.MoveCamera), D(A.MoveAndZoomCamera), D(A.ChangeState), D(A.ReplaceObject),
             D(A.WaitForBuilding), D(A.AddEventObjectToWorldObject), D(A.OpenView) }));
         Assert.Equal(1, ended);
-        Assert.Equal(11, logged);
+        Assert.Equal(10, logged);
 
         var done = 0;
         IEnumerator Act(bool restore, params AbstractTaskAction[] actions)

@@ -30,6 +30,12 @@ public class TaskMarkerTests : TestWorld
             Assert.Equal((new Vector3(0, 1.6f, 0), expedition ? Color.yellow : Color.white, Vector3.zero), (go.transform.localPosition, indicator.color, go.transform.localScale));
             Run(2.3f);
             Assert.True(go.transform.localScale == Vector3.one && pulse.transform.localScale.x > 1.2f);
+            var held = pulse.transform.localScale;
+            go.SetActive(false);
+            Run(1f);
+            Assert.Equal(held, pulse.transform.localScale);
+            go.SetActive(true);
+            Run(2.3f);
             task.State = TaskState.CompleteTask;
             Run(1.6f);
             Assert.Equal(expedition, pulse.transform.localScale.x > 1.2f);

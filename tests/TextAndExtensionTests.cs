@@ -13,6 +13,7 @@ public class TextAndExtensionTests : TestWorld
         Assert.Equal("Hi & <color=#000000>you</color>\r\n", "<p class=\"x\">Hi &amp; <b>you</b></p>".ConvertHtmlTags());
         Assert.Equal("• one• two", "<ol><li>one</li><li>two</li></ol>".ConvertHtmlTags());
         Assert.Equal("x", "<div id=\"d\"><span style=\"c\">x</span></div><p>??</p>".ConvertHtmlTags());
+        Assert.Equal("x <a", "x <a".ConvertHtmlTags());
         Assert.True("john.doe+x@mail.example.info".IsValidEmail());
         Assert.False("a@b".IsValidEmail());
         Assert.True("https://x.com/a?b=1".IsValidUri());

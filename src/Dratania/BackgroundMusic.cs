@@ -13,9 +13,9 @@ namespace Dratania
 
 		private AudioSource Music
 		{
-			// Unity's overloaded null check is bypassed by ??, so a destroyed but still referenced
-			// source is not replaced here.
-			get { return _backgroundMusic ?? (_backgroundMusic = GetComponent<AudioSource>()); }
+			// The engine's null check, so an unassigned or destroyed source is replaced by this
+			// object's own.
+			get { return _backgroundMusic != null ? _backgroundMusic : (_backgroundMusic = GetComponent<AudioSource>()); }
 		}
 
 		void Start ()

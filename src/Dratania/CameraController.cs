@@ -143,7 +143,9 @@ namespace Dratania
         private IEnumerator DisableCameraNextFrame()
         {
             yield return null;
-            GetCamera.enabled = false;
+            // A resume before this frame keeps the camera on.
+            if (_isPaused)
+                GetCamera.enabled = false;
         }
 
         /// <summary>

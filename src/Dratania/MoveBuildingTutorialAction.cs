@@ -71,8 +71,9 @@ namespace Dratania
                 yield return null;
             }
 
-            // Only the tap handler unsubscribes itself; the drag and disable handlers stay
-            // attached after this finishes.
+            // The tap handler unsubscribed itself; the drag and disable handlers go here.
+            HabitatEditorController.Instance.OnEditModeInputUp -= OnBuildingDraggedToPosition;
+            HabitatEditorController.Instance.OnEditModeDisabled -= OnEditModeDisabled;
             TutorialManager.Instance.ShowConfirmPositionBox(false);
 
             yield return null;

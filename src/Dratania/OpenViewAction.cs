@@ -20,10 +20,11 @@ namespace Dratania
                 yield break;
             }
 
-            // Only logs a NotSet view; it is still pushed afterwards.
+            // A NotSet view is logged and not pushed.
             if (ViewName == ViewName.NotSet)
             {
                 Debug.Log($"[OpenViewAction] Action <color=#ff0000>can't be executed</color> ViewName is: {ViewName}");
+                yield break;
             }
             
             yield return NavigationManager.Instance.Push(ViewName);

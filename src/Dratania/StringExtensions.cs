@@ -99,9 +99,8 @@ namespace Dratania
 					// Also matches longer tags sharing the prefix, e.g. "<a" inside "<abbr ...>",
 					// whose attributes are stripped too.
 					int next = index + tagLength;
-					// An index at the end of the text throws here when a tag prefix ends the
-					// string.
-					if (builder[next] == ClosingBracket)
+					// A tag prefix that ends the text has nothing to strip.
+					if (next < builder.Length && builder[next] == ClosingBracket)
 					{
 						index = builder.ToString().IndexOf(tag, next);
 						continue;

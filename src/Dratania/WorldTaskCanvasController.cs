@@ -54,6 +54,8 @@ namespace Dratania
 			DOTween.Kill(this.transform, false);
 			DOTween.Kill(this.pulseImage.transform, false);
 			DOTween.Kill(this.taskStatusIndicator.transform, false);
+			if (isInited)
+				task.OnStateChanged -= SetState;
 		}
 
 		public bool Init(Task task, IsoObject isoParent, System.Action<Task> OnTapped)
@@ -70,7 +72,7 @@ namespace Dratania
 
 			this.task = task;
 			this.OnTapped = OnTapped;
-			// The subscription is never removed in this class.
+			// The subscription is removed when the marker is destroyed.
 			task.OnStateChanged += SetState;
 			SetState( task.State );
 			if ( task.IsExpeditionTask )
@@ -108,6 +110,7 @@ namespace Dratania
 
 		public void AnimateUp()
         {
+			killing = false;
 			transform.localScale = Vector3.zero;
 			transform.DOScale(new Vector3(1, 1, 1), 1.25f).SetEase(Ease.OutElastic).OnComplete(() =>
 			{
@@ -118,7 +121,7 @@ namespace Dratania
 		public void AnimateDown(bool kill = false, float delay = 0f )
 		{
 			// Setting killing first stops AnimateAvailable from starting another pulse cycle while
-			// the marker shrinks away.
+			// the marker shrinks away; AnimateUp clears it.
 			killing = true;
 			transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.InBack).SetDelay(delay).OnComplete(() => { if (kill) { Destroy(gameObject); } });
 		}
@@ -136,7 +139,8 @@ namespace Dratania
 
 				// Animate to
 				float duration = 1.6f;
-				Sequence s = DOTween.Sequence();
+				// The target lets OnDisable and OnDestroy kill the sequence.
+				Sequence s = DOTween.Sequence().SetTarget(pulseImage.transform);
 				s.Prepend(pulseImage.DOFade(0f, duration)).SetEase(Ease.OutBounce);
 				s.Join(pulseImage.transform.DOScale(new Vector3(1.5f, 1.5f, 1.5f), duration)
 				)

@@ -21,7 +21,7 @@ namespace DG.Tweening
 
         public static Sequence Sequence() => Add(new Sequence());
 
-        /// <summary>Stops every tween on the target (or a sequence holding one); complete first jumps it to its end and calls its OnComplete.</summary>
+        /// <summary>Stops every tween on the target, but not one inside a sequence; complete first jumps it to its end and calls its OnComplete.</summary>
         public static int Kill(object target, bool complete = false)
         {
             int n = 0;

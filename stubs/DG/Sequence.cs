@@ -56,8 +56,6 @@ namespace DG.Tweening
                 c.Goto(time - c._at, end);
         }
 
-        internal override bool Has(object target) => base.Has(target) || _children.Exists(c => c.Has(target));
-
         internal override bool Dead() => _children.Exists(c => c.Dead());
 
         internal override void Fire()

@@ -150,6 +150,8 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Engine.Coroutines.RemoveAll(r => r.Owner == this);
+
         /// <summary>Calls the named method after the delay, then every rate seconds.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {

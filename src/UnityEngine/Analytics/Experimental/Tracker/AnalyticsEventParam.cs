@@ -65,8 +65,9 @@ namespace UnityEngine.Analytics.Experimental.Tracker
 
         public string name
         {
-            // Surrounding spaces are dropped on read, so ' score ' comes back as 'score'.
-            get { return m_Name.Trim(); }
+            // Surrounding spaces are dropped on read, so ' score ' comes back as 'score'; no name
+            // stays null.
+            get { return m_Name?.Trim(); }
         }
 
         /// <summary>
