@@ -51,7 +51,7 @@ public class WorldTutorialHandController : MonoBehaviour
     private IEnumerator RestartMoveAnimation(Vector3 startPosition, Vector3 endPosition, float moveDuration, float startWaitDuration, float endWaitDuration)
     {
         yield return new WaitForSeconds(endWaitDuration);
-        // A switch to Tap during the wait ends the move loop at this check.
+        // A later call stops this wait (StopAllCoroutines) before it reaches this check.
         if (this.currentAnimation == CurrentAnimation.MoveHand)
         {
             this.SetStartPositionAndMoveTo(startPosition, endPosition, moveDuration, startWaitDuration, endWaitDuration);
@@ -79,7 +79,7 @@ public class WorldTutorialHandController : MonoBehaviour
     private IEnumerator RestartTapAnimation(Vector3 position, float delay)
     {
         yield return new WaitForSeconds(delay);
-        // A switch to MoveHand during the delay ends the tap loop here.
+        // A later call stops this delay (StopAllCoroutines) before it reaches this check.
         if (this.currentAnimation == CurrentAnimation.Tap)
         {
             this.SetPositionAndTap(position);
