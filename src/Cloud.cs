@@ -85,9 +85,8 @@ public class Cloud : MonoBehaviour
 	/// </summary>
 	public void FadeAndDestroy(float delay, Action doneCallback)
 	{
-		var mySmallCloud = smallCloud;
-		mySmallCloud.transform.DOLocalMoveY(mySmallCloud.transform.localPosition.y + 0.35f, 2f).SetDelay(delay);
-		Fade(mySmallCloud, fadeIn: false, delay: delay, doneCallback: () =>
+		smallCloud.transform.DOLocalMoveY(smallCloud.transform.localPosition.y + 0.35f, 2f).SetDelay(delay);
+		Fade(smallCloud, fadeIn: false, delay: delay, doneCallback: () =>
 		{
 			if (doneCallback != null)
 			{

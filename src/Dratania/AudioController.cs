@@ -206,8 +206,7 @@ namespace Dratania {
 		{
 			// Matching is by clip reference, so the channel that most recently took the clip is
 			// returned.
-			AudioChannel _channel = _audioChannels.LastOrDefault(c => c.Source.clip == model.Clip);
-			return _channel;
+			return _audioChannels.LastOrDefault(c => c.Source.clip == model.Clip);
 		}
 
 		private AudioChannel GetChannelForAudio(string audioName)

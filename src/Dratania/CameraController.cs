@@ -460,8 +460,7 @@ namespace Dratania
                 // to 200 px halves the size (size 10 becomes 5), clamped to the min/max limits. A
                 // zero new distance makes the ratio infinite, which the clamp turns into the max
                 // size.
-                float camOrthSize = Mathf.Clamp(_camera.orthographicSize * _oldTouchDistance / touchDistance, _cameraMinSizeLimit, _cameraMaxSizeLimit);
-                _camera.orthographicSize = camOrthSize;
+                _camera.orthographicSize = Mathf.Clamp(_camera.orthographicSize * _oldTouchDistance / touchDistance, _cameraMinSizeLimit, _cameraMaxSizeLimit);
                 _cameraRig.position -= _cameraRig.TransformDirection((prevPosArr[0] + prevPosArr[1] - screen) * _camera.orthographicSize / screen.y);
 
                 _prevPosArr[0] = prevPosArr[0];

@@ -97,9 +97,7 @@ namespace Dratania
         {
             // Save neither adds nor removes keys, so iterating the dictionary while saving is
             // allowed.
-            var models = CachedModels;
-
-            foreach (var kvp in models)
+            foreach (var kvp in CachedModels)
             {
                 Save(kvp.Key);
             }

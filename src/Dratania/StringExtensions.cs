@@ -13,7 +13,7 @@ namespace Dratania
 		public const string EmailAddressRegex = @"^([a-zA-Z0-9_'+*$%\^&!\.\-])+\@(([a-zA-Z0-9\-])+\.)+([a-zA-Z0-9:]{2,4})+$";
 
 		// String cleaning
-		private static readonly string[] Tags = new string[15] { 
+		private static readonly string[] Tags = new string[] { 
 			"<div",
 			"<span",
 			"<p",
@@ -148,8 +148,7 @@ namespace Dratania
 		{
 			Uri result;
 			// Only absolute http and https addresses count; relative paths and other schemes fail.
-			bool uriIsValid = Uri.TryCreate(source, UriKind.Absolute, out result) && (result.Scheme == Uri.UriSchemeHttp || result.Scheme == Uri.UriSchemeHttps);
-			return uriIsValid;
+			return Uri.TryCreate(source, UriKind.Absolute, out result) && (result.Scheme == Uri.UriSchemeHttp || result.Scheme == Uri.UriSchemeHttps);
 		}
 	}
 }

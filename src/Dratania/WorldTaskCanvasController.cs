@@ -112,7 +112,7 @@ namespace Dratania
         {
 			killing = false;
 			transform.localScale = Vector3.zero;
-			transform.DOScale(new Vector3(1, 1, 1), 1.25f).SetEase(Ease.OutElastic).OnComplete(() =>
+			transform.DOScale(Vector3.one, 1.25f).SetEase(Ease.OutElastic).OnComplete(() =>
 			{
 				AnimateAvailable();
 			}).easeOvershootOrAmplitude = 0.1f;

@@ -29,7 +29,7 @@ namespace UnityEngine.Analytics.Experimental.Tracker
         }
 
         [SerializeField]
-        AnalyticsEventParam.RequirementType m_RequirementType;
+        RequirementType m_RequirementType;
         [SerializeField]
         string m_GroupID;
         [SerializeField]
@@ -48,7 +48,7 @@ namespace UnityEngine.Analytics.Experimental.Tracker
             }
         }
 
-        public AnalyticsEventParam.RequirementType requirementType
+        public RequirementType requirementType
         {
             get { return m_RequirementType; }
         }

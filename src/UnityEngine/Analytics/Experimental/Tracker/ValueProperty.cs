@@ -36,7 +36,7 @@ namespace UnityEngine.Analytics.Experimental.Tracker
         /// Defaults to Static, so a new value is the stored string until it is switched to Dynamic.
         /// </summary>
         [SerializeField]
-        ValueProperty.PropertyType m_PropertyType = PropertyType.Static;
+        PropertyType m_PropertyType = PropertyType.Static;
         [SerializeField]
         string m_Value = string.Empty;
 
