@@ -120,57 +120,57 @@ namespace Dratania {
 		public AudioChannel Play(string audioName)
 		{
 			AudioModel audioModel = GetAudioModel(audioName);
-			AudioChannel _channel = GetChannelForAudioModel(audioModel);
-			if (_channel == null)
+			AudioChannel channel = GetChannelForAudioModel(audioModel);
+			if (channel == null)
 			{
 				// Reuses the channel already holding this clip, even if it has stopped. Otherwise
 				// it takes an idle channel of the model's type or makes a new one.
-				_channel = GetIddleAudioChannel(audioModel.ChannelType);
+				channel = GetIddleAudioChannel(audioModel.ChannelType);
 			}
 			// A clip that is still playing is not restarted, and its volume, pitch and pan stay as
 			// they are.
-			if (_channel.Source.isPlaying) return _channel;
-			_channel.Source.volume = audioModel.Volume;
-			_channel.Source.pitch = 1f;
-			_channel.Source.panStereo = 0;
-			_channel.Source.clip = audioModel.Clip;
-			_channel.Source.Play();
-			return _channel;
+			if (channel.Source.isPlaying) return channel;
+			channel.Source.volume = audioModel.Volume;
+			channel.Source.pitch = 1f;
+			channel.Source.panStereo = 0;
+			channel.Source.clip = audioModel.Clip;
+			channel.Source.Play();
+			return channel;
 		}
 
         public AudioChannel PlayWithDelay(string audioName, ulong delay)
         {
             AudioModel audioModel = GetAudioModel(audioName);
-            AudioChannel _channel = GetChannelForAudioModel(audioModel);
-            if (_channel == null)
+            AudioChannel channel = GetChannelForAudioModel(audioModel);
+            if (channel == null)
             {
-                _channel = GetIddleAudioChannel(audioModel.ChannelType);
+                channel = GetIddleAudioChannel(audioModel.ChannelType);
             }
-            if (_channel.Source.isPlaying) return _channel;
-            _channel.Source.volume = audioModel.Volume;
-            _channel.Source.pitch = 1f;
-            _channel.Source.panStereo = 0;
-            _channel.Source.clip = audioModel.Clip;
+            if (channel.Source.isPlaying) return channel;
+            channel.Source.volume = audioModel.Volume;
+            channel.Source.pitch = 1f;
+            channel.Source.panStereo = 0;
+            channel.Source.clip = audioModel.Clip;
             // The delay is in samples at 44.1 kHz, not seconds; 44100 is about one second.
-            _channel.Source.Play(delay);
-            return _channel;
+            channel.Source.Play(delay);
+            return channel;
         }
 
 		public AudioChannel Play(string audioName, float pitch)
 		{
-			AudioChannel _channel = Play(audioName);
-			_channel.Source.pitch = pitch;
-			return _channel;
+			AudioChannel channel = Play(audioName);
+			channel.Source.pitch = pitch;
+			return channel;
 		}
 
 		public AudioChannel Play(string audioName, float pitch, float balance)
 		{
 			// Pitch and pan are applied even when Play returned a channel that was already
 			// playing.
-			AudioChannel _channel = Play(audioName);
-			_channel.Source.pitch = pitch;
-			_channel.Source.panStereo = balance;
-			return _channel;
+			AudioChannel channel = Play(audioName);
+			channel.Source.pitch = pitch;
+			channel.Source.panStereo = balance;
+			return channel;
 		}
 
 		public AudioChannel Stop(string audioName)
@@ -197,9 +197,9 @@ namespace Dratania {
 
 		public AudioChannel GetIddleAudioChannel(AudioChannelType channelType)
 		{
-			AudioChannel _channel = _audioChannels.LastOrDefault(c => c.ChannelType == channelType && c.Source.isPlaying == false);
-			if( _channel == null ) _channel = AddChannel(channelType);
-			return _channel;
+			AudioChannel channel = _audioChannels.LastOrDefault(c => c.ChannelType == channelType && c.Source.isPlaying == false);
+			if( channel == null ) channel = AddChannel(channelType);
+			return channel;
 		}
 
 		private AudioChannel GetChannelForAudioModel(AudioModel model)

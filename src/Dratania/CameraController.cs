@@ -402,8 +402,8 @@ namespace Dratania
                     // the y delta is divided by it. At a 30 degree pitch this doubles y; a pitch
                     // of 0 would divide by zero, which the identity-rotation branch avoids for an
                     // unrotated camera.
-                    float scalarToDoEverythingProperFriggingly = 1 / Mathf.Sin(Mathf.Deg2Rad * _camera.transform.localEulerAngles.x);
-                    _cameraRig.position += _cameraRig.TransformDirection(deltaPos.x, deltaPos.y * scalarToDoEverythingProperFriggingly, 0);
+                    float pitchScale = 1 / Mathf.Sin(Mathf.Deg2Rad * _camera.transform.localEulerAngles.x);
+                    _cameraRig.position += _cameraRig.TransformDirection(deltaPos.x, deltaPos.y * pitchScale, 0);
                 }
                 else
                 {
@@ -447,8 +447,8 @@ namespace Dratania
             {
                 Vector2 screen = new Vector2(Screen.width, Screen.height);
 
-                Vector2[] prevPosArr = { inputPositionA, inputPositionB };
-                Vector2 touchVector = prevPosArr[0] - prevPosArr[1];
+                Vector2[] posArr = { inputPositionA, inputPositionB };
+                Vector2 touchVector = posArr[0] - posArr[1];
                 float touchDistance = touchVector.magnitude;
 
                 // The rig is shifted by the previous pinch midpoint's offset from screen center,
@@ -461,10 +461,10 @@ namespace Dratania
                 // zero new distance makes the ratio infinite, which the clamp turns into the max
                 // size.
                 _camera.orthographicSize = Mathf.Clamp(_camera.orthographicSize * _oldTouchDistance / touchDistance, _cameraMinSizeLimit, _cameraMaxSizeLimit);
-                _cameraRig.position -= _cameraRig.TransformDirection((prevPosArr[0] + prevPosArr[1] - screen) * _camera.orthographicSize / screen.y);
+                _cameraRig.position -= _cameraRig.TransformDirection((posArr[0] + posArr[1] - screen) * _camera.orthographicSize / screen.y);
 
-                _prevPosArr[0] = prevPosArr[0];
-                _prevPosArr[1] = prevPosArr[1];
+                _prevPosArr[0] = posArr[0];
+                _prevPosArr[1] = posArr[1];
                 _oldTouchVector = touchVector;
                 _oldTouchDistance = touchDistance;
             }

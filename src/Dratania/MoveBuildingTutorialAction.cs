@@ -16,9 +16,9 @@ namespace Dratania
 
         private IsoObject tutorialBuilding;
 
-        public MoveBuildingTutorialAction(IsoObject WorldObjectData)
+        public MoveBuildingTutorialAction(IsoObject isoObject)
         {
-            isoObjectTarget = WorldObjectData;
+            isoObjectTarget = isoObject;
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Dratania
             {
                 _spriteRenderer.sprite = GetSpriteForState(newState);
                 _isoObject.gameObject.AddComponent<IsoObjectBuilder>();
-                PunschScale();
+                PunchScaleIn();
             }
             else if (previousState == WorldObjectState.UnderContruction && newState != WorldObjectState.UnderContruction)
             {
@@ -65,7 +65,7 @@ namespace Dratania
             else if (previousState == WorldObjectState.Broken && newState == WorldObjectState.Default)
             {
                 GameSystem.TaskEventObjectController.CreateTaskEventObjectOnType(TaskEventObject.FancyAutoDestroyed, _isoObject);
-                PunschScale2(0.3f);
+                PunchScaleOut(0.3f);
                 // The sprite swap waits 0.4 s, just after the 0.3 s delayed punch has started, so
                 // the change shows during the bounce.
                 DOVirtual.DelayedCall(0.4f, () =>
@@ -79,14 +79,14 @@ namespace Dratania
             }
         }
 
-        private void PunschScale()
+        private void PunchScaleIn()
         {
             // A negative punch pulls the scale in by 0.04 and springs back, with one vibration
             // over 0.5 s.
             transform.DOPunchScale(Vector3.one * -0.04f, 0.5f, 1, 1);
         }
 
-        private void PunschScale2(float delay = 0f)
+        private void PunchScaleOut(float delay = 0f)
         {
             transform.DOPunchScale(Vector3.one * 0.06f, 0.28f, 1, 1).SetDelay(delay);
         }
