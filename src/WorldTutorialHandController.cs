@@ -9,8 +9,6 @@ using UnityEngine;
 /// </summary>
 public class WorldTutorialHandController : MonoBehaviour
 {
-    private CurrentAnimation currentAnimation;
-
     private void Start()
     {
         
@@ -40,7 +38,6 @@ public class WorldTutorialHandController : MonoBehaviour
         // the hand at its own size.
         DOTween.Kill(transform, true);
         StopAllCoroutines();
-        this.currentAnimation = CurrentAnimation.MoveHand;
         this.transform.position = startPosition;
         this.transform.DOMove(endPosition, moveDuration).SetDelay(startWaitDuration).OnComplete(() =>
         {
@@ -51,11 +48,7 @@ public class WorldTutorialHandController : MonoBehaviour
     private IEnumerator RestartMoveAnimation(Vector3 startPosition, Vector3 endPosition, float moveDuration, float startWaitDuration, float endWaitDuration)
     {
         yield return new WaitForSeconds(endWaitDuration);
-        // A later call stops this wait (StopAllCoroutines) before it reaches this check.
-        if (this.currentAnimation == CurrentAnimation.MoveHand)
-        {
-            this.SetStartPositionAndMoveTo(startPosition, endPosition, moveDuration, startWaitDuration, endWaitDuration);
-        }
+        this.SetStartPositionAndMoveTo(startPosition, endPosition, moveDuration, startWaitDuration, endWaitDuration);
     }
 
     /// <summary>
@@ -66,7 +59,6 @@ public class WorldTutorialHandController : MonoBehaviour
     {
         DOTween.Kill(transform, true);
         StopAllCoroutines();
-        this.currentAnimation = CurrentAnimation.Tap;
         this.transform.position = position;
         transform.localScale = Vector3.one;
         // Punch of 0.5 per axis over 0.5 s, vibrato 2, elasticity 0.1.
@@ -79,16 +71,6 @@ public class WorldTutorialHandController : MonoBehaviour
     private IEnumerator RestartTapAnimation(Vector3 position, float delay)
     {
         yield return new WaitForSeconds(delay);
-        // A later call stops this delay (StopAllCoroutines) before it reaches this check.
-        if (this.currentAnimation == CurrentAnimation.Tap)
-        {
-            this.SetPositionAndTap(position);
-        }
-    }
-
-    private enum CurrentAnimation
-    {
-        MoveHand,
-        Tap
+        this.SetPositionAndTap(position);
     }
 }
